@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-internal static class Module1
+internal static partial class Module1
 {
     #region msvcr80.dll (MSVC++ generated ANSI CRT)
    [DllImport("MSVCR80.DLL", CallingConvention = CallingConvention.Cdecl,

@@ -417,7 +417,7 @@ namespace SIP
 			{
 				if(type.Equals(treeNode.Text.ToString()) == true)
 				{
-					treeNode.Nodes.Add(name);
+					treeNode.Nodes.Add(name, name);
 					booleanVal=true;
 					break;
 				}
@@ -426,7 +426,7 @@ namespace SIP
 			{
 				TreeNode treeNode2 = new TreeNode(type);
 				treeView1.Nodes.Add(treeNode2);
-				treeNode2.Nodes.Add(name);
+				treeNode2.Nodes.Add(name, name);
 				treeNode2.Toggle();
 				treeNode2.TreeView.SelectedNode = treeNode2.LastNode;
 			}

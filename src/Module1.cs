@@ -700,12 +700,12 @@ internal static partial class Module1
         String s = Marshal.PtrToStringUni((IntPtr)purpose);
 
         String sCategory = Marshal.PtrToStringUni((IntPtr)category);
-        for (n = 0; n < elements.Length; ++n)
+        for (n = elements.Length - 1; n >= 0; --n)
         {
             // The comparison is ordinal, exact and case-sensitive, and some purposes end in a
-            // trailing space, so callers must pass identical text. Only the first matching row is
-            // used, so for a pair listed twice the earlier row decides both outputs. Example: the
-            // adjacent-apartment pair yields Rw 51 and Ln,w 0.
+            // trailing space, so callers must pass identical text. Only the last matching row is
+            // used: for a pair listed twice the later row holds the same Rw and its Ln,w limit.
+            // Example: the adjacent-apartment pair yields Rw 51 and Ln,w 62.
             if (elements[n].purpose == s &&
               elements[n].category == sCategory)
             {
@@ -714,7 +714,7 @@ internal static partial class Module1
 
         }
 
-        if (n < elements.Length)
+        if (n >= 0)
         {
             // element found in the table
             *fpRwMin = (elements[n]).trashold_Rw;
@@ -1029,8 +1029,8 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
     }
 
     /// <summary>
-    /// Writes every non-null input file into one output file. Each file becomes an 8-byte length
-    /// followed by its deflate bytes, the layout DecompressFiles reads. Returns the output path
+    /// Writes every input file into one output file. Each file becomes an 8-byte length followed
+    /// by its deflate bytes, the layout DecompressFiles reads; a null entry becomes length 0. Returns the output path
     /// once that file has been created, and null if an exception happens before that.
     /// </summary>
     static internal String CompressFiles(String[] filename, String outname)
@@ -1064,10 +1064,11 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
             result = s;
             for (i = 0; i < filename.Length; i = i + 1)
             {
-                // No record is written for a null entry, so a reader that goes by array position
-                // sees the next file's record in this slot.
+                // A null entry gets an empty record (a zero length), so a reader that goes by
+                // array position stays aligned.
                 if (filename[i] == null)
                 {
+                    new System.IO.BinaryWriter(outFile).Write(0L);
                     continue;
                 }
 
@@ -1313,7 +1314,7 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
             inFile = new System.IO.FileStream(filename + "_", System.IO.FileMode.Open, System.IO.
               FileAccess.Read, System.IO.FileShare.Read);
             data = new byte[(int)inFile.Length];
-            if ((length = inFile.Read(data, 0, data.Length)) != data.Length)
+            if (inFile.Read(data, 0, data.Length) != data.Length)
             {
                 inFile.Close();
                 string.Concat("DeflateCompressDecompress", ": Test Failed: Unable to read data from file");
@@ -1328,8 +1329,8 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
             new System.IO.Compression.DeflateStream(mStream, System.IO.Compression.
               CompressionMode.Decompress);
             string.Concat("DeflateCompressDecompress", ": Decompression");
-            // Decompressed output is capped at the compressed size plus 1000 bytes.
-            byte[] newData = new byte[data.Length + 1000];
+            // Decompressed output is capped at the original size plus 1000 bytes.
+            byte[] newData = new byte[length + 1000];
             int read = ReadAllBytesFromStream(decompressionStream, newData);
             string.Concat("DeflateCompressDecompress", string.Format(": Decompressed {0} bytes", read));
 

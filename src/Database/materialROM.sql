@@ -9,10 +9,10 @@ CREATE TABLE Materijali (
     MaterialID INTEGER PRIMARY KEY AUTOINCREMENT,
     MaterialName TEXT,
     CategoryName INTEGER,
-    Density REAL,
-    YoungsModulus REAL,
-    LongitudinalWavesVelocity REAL,
-    Damping REAL
+    Density DOUBLE,
+    YoungsModulus DOUBLE,
+    LongitudinalWavesVelocity DOUBLE,
+    Damping DOUBLE
 );
 
 -- 1: Young's modulus in GPa, longitudinal wave velocity in km/s, internal damping x 100.

@@ -283,6 +283,7 @@ namespace SIP.Tests
 			using (FormConstructionBase form = Open())
 			{
 				int roots = Tree(form).Nodes.Count;
+				Assert.False(Get<Button>(form, "buttonSave").Enabled);
 				bool okEnabled = true;
 				Ui.WhenShown<NewConstruction>(d =>
 				{

@@ -52,7 +52,7 @@ namespace SIP.Tests
 			{
 				Ui.Get<TextBox>(d, "textBoxName").Text = name;
 				Ui.Get<TextBox>(d, "textBoxType").Text = type;
-				Ui.Answer(d, DialogResult.OK);
+				d.DialogResult = DialogResult.OK;
 			});
 		}
 
@@ -246,11 +246,11 @@ namespace SIP.Tests
 			using (FormConstructionBase form = Open())
 			{
 				Select(form, "Pereti", "Perete de sters");
-				Ui.WhenShown<DialogFormMessage>(d => Ui.Answer(d, DialogResult.Cancel));
+				Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.Cancel);
 				Ui.Click(form, "buttonRemove_Click");
 				Assert.NotNull(Node(form, "Pereti", "Perete de sters"));
 
-				Ui.WhenShown<DialogFormMessage>(d => Ui.Answer(d, DialogResult.OK));
+				Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.OK);
 				Ui.Click(form, "buttonRemove_Click");
 				Assert.Null(Node(form, "Pereti", "Perete de sters"));
 			}
@@ -289,7 +289,7 @@ namespace SIP.Tests
 				{
 					Ui.Get<TextBox>(d, "textBoxType").Text = "Fara nume";
 					okEnabled = Ui.Get<Button>(d, "buttonOK").Enabled;
-					Ui.Answer(d, DialogResult.Cancel);
+					d.DialogResult = DialogResult.Cancel;
 				});
 				Ui.Click(form, "buttonNew_Click");
 				Assert.False(okEnabled);

@@ -95,7 +95,7 @@ namespace SIP.Tests
 			{
 				Select(form, "Pluta");
 				Box(form, "textBoxYoungs").Text = "25";
-				Ui.WhenShown<DialogFormMessage>(d => Ui.Answer(d, DialogResult.OK));
+				Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.OK);
 				Ui.Click(form, "buttonSave_Click");
 			}
 			using (FormMaterial form = Open(new FormMaterial()))
@@ -112,11 +112,11 @@ namespace SIP.Tests
 			using (FormMaterial form = Open(new FormMaterial()))
 			{
 				Select(form, "Sticla");
-				Ui.WhenShown<DialogFormMessage>(d => Ui.Answer(d, DialogResult.Cancel));
+				Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.Cancel);
 				Ui.Click(form, "buttonDelete_Click");
 				Assert.Contains("Sticla", Stored());
 
-				Ui.WhenShown<DialogFormMessage>(d => Ui.Answer(d, DialogResult.OK));
+				Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.OK);
 				Ui.Click(form, "buttonDelete_Click");
 				Assert.Null(Select(form, "Sticla"));
 			}

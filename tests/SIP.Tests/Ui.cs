@@ -62,10 +62,5 @@ namespace SIP.Tests
 			});
 			return () => text;
 		}
-
-		public static void Answer(Form dialog, DialogResult result)
-		{
-			dialog.DialogResult = result;
-		}
 	}
 }

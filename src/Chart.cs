@@ -160,6 +160,7 @@ class myChartColors {
         if (num < 4)
         {
             series[num] = col;
+            return true;
         }
         return false;
     }
@@ -302,6 +303,7 @@ partial class Chart {
         
         axis = m_axis;
         myGraphics.DrawLine(myPen, axis.origin, axis.Vend);
+        myPen.Dispose();
     }
     protected void DrawGrid() {
         int i, j;
@@ -337,6 +339,8 @@ partial class Chart {
                 grid = m_grid;
             } while (i < grid.Ynum);
         }
+        myPen.Dispose();
+        myBrush.Dispose();
     }
     protected void SetChartGrid() {
         myChartGrid grid, grid2, grid3, grid4;
@@ -424,8 +428,9 @@ partial class Chart {
             }
             else {
                 // Linear mode starts one interval right of the origin and fills slots until it
-                // passes the axis end. With 260 px and 20 lines the interval is 13 px, which gives
-                // 20 entries.
+                // passes the axis end. Each position is rounded from the exact interval, so there
+                // are Xnum entries and the last one is the axis end. With 260 px and 20 lines the
+                // interval is 13 px; with 30 lines it is 8.67 px.
                 UInt16 posX = (ushort)(Xinterval + Xstart);
                 i = 0;
                 if (posX <= Xfinish) {
@@ -433,8 +438,8 @@ partial class Chart {
                     do {
                         Object value = (Object) posX;
                         grid.pX.SetValue(value, i);
-                        posX = (UInt16)( posX + Xinterval );
                         i = (UInt16)(i + 1);
+                        posX = (UInt16)( Xstart + (i + 1) * Xrange / grid.Xnum );
                     } while (posX <= Xfinish);
                 }
             }
@@ -473,7 +478,7 @@ partial class Chart {
         UInt16 Ynum;
         myChartGrid grid2;
         SolidBrush myBrush;
-        Font myFont = new Font("Arial", (float)0.8);
+        Font myFont = new Font("Arial", (float)m_label.X_font_size);
 
         myBrush = new SolidBrush(m_colors.axis_text);
 
@@ -502,7 +507,7 @@ partial class Chart {
                     }
                 }
                 else {
-                    str = string.Format("{0}", (float)((double)grid.Xstep * (float)(j + 1)));
+                    str = string.Format("{0}", (float)(grid.Xmin + (double)grid.Xstep * (float)(j + 1)));
                 }
 
                 // Text is shifted 10 px left of the grid line and placed Xmargin pixels below the
@@ -539,5 +544,8 @@ partial class Chart {
 
         myGraphics.DrawString( m_text.Yaxis, myFont, myBrush, 
                                     m_text.posYaxis.X, m_text.posYaxis.Y );
+        myFont.Dispose();
+        myBrush.Dispose();
+        strFormat.Dispose();
     } //DrawChartText
 }; //Chart

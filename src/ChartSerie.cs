@@ -48,5 +48,6 @@ partial class Chart {
             last = point;
             haveLast = true;
         }
+        myPen.Dispose();
     }
 }; //Chart

@@ -213,8 +213,8 @@ internal static partial class Module1
     }
 
     /// <summary>
-    /// Any exception that escapes the message loop is caught here, and the process exit code is
-    /// always 0.
+    /// Any exception that escapes the message loop is caught here: its message is shown, and the
+    /// process exit code is 1.
     /// </summary>
     [STAThreadAttribute]
     static internal int Main(String[] args)
@@ -228,6 +228,8 @@ internal static partial class Module1
         catch (Exception e)
         {
             String s0 = "main" + ": Error";
+            System.Windows.Forms.MessageBox.Show(e.Message, s0);
+            return 1;
         }
         return 0;
     }
@@ -1031,13 +1033,13 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
     /// <summary>
     /// Writes every input file into one output file. Each file becomes an 8-byte length followed
     /// by its deflate bytes, the layout DecompressFiles reads; a null entry becomes length 0. Returns the output path
-    /// once that file has been created, and null if an exception happens before that.
+    /// once every file has been written, and null if a file can't be read or written.
     /// </summary>
     static internal String CompressFiles(String[] filename, String outname)
     {
         int i;
         byte[] data;
-        System.IO.FileStream inFile, outFile;
+        System.IO.FileStream inFile, outFile = null;
         System.IO.MemoryStream mStream;
         String s;
         String result = null;
@@ -1061,7 +1063,6 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
             // FileMode.Create truncates an existing output file of the same name.
             outFile = new System.IO.FileStream(s, System.IO.FileMode.Create,
             System.IO.FileAccess.Write, System.IO.FileShare.None);
-            result = s;
             for (i = 0; i < filename.Length; i = i + 1)
             {
                 // A null entry gets an empty record (a zero length), so a reader that goes by
@@ -1083,7 +1084,7 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
                     inFile.Close();
                     String s2 = "CompressFiles" +
                     ": Test Failed: Unable to read data from file:\n" + filename;
-                    // The output path is returned here even though this input was not fully read.
+                    // Not every input was written, so null is returned.
                     String r0 = result;
                     String r1 = r0;
                     return r1;
@@ -1114,6 +1115,7 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
 
             }
             outFile.Close();
+            result = s;
         }
         catch (System.IO.InvalidDataException of4)
         {
@@ -1148,19 +1150,27 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
         {
             String s19 = "CompressFiles" + ": Error: You must provide parameters for MyGZIP.";
         }
+        finally
+        {
+            if (outFile != null)
+            {
+                outFile.Close();
+            }
+        }
 
         return result;
     }
     /// <summary>
     /// Reads a file made by CompressFiles: records of an 8-byte little-endian length, then that
     /// many deflate bytes. Record i is expanded into the name taken from filename[i], and records
-    /// are taken in array order. Every failure is caught here, so files already written stay on
-    /// disk and the caller gets no signal.
+    /// are taken in array order. Every failure is caught here: files already written stay on
+    /// disk, and false is returned. Returns true once every record has been expanded.
     /// </summary>
-    static internal void DecompressFiles(String file, String[] filename)
+    static internal bool DecompressFiles(String file, String[] filename)
     {
         int i;
-        System.IO.FileStream inFile;
+        System.IO.FileStream inFile = null, outFile = null;
+        bool result = false;
         int length;
         byte[] data;
         int index = 0;
@@ -1177,7 +1187,7 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
                 inFile.Close();
                 String s2 = "DecompressFiles" +
                 ": Test Failed: Unable to read data from file:\n" + filename;
-                return;
+                return result;
             }
             for (i = 0; i < filename.Length; i = i + 1)
             {
@@ -1206,10 +1216,14 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
                 }
                 // The output name keeps everything up to two characters past "Project." and then
                 // appends "~". Example: "C:\p\Project.xyz" becomes "C:\p\Project.xy~". A name
-                // without "Project." followed by two characters makes Substring throw
-                // ArgumentOutOfRangeException, which the ArgumentException handler catches.
+                // without "Project." followed by two characters throws ArgumentException, which
+                // the ArgumentException handler catches.
+                if (filename[i].IndexOf("Project.") < 0)
+                {
+                    throw new System.ArgumentException();
+                }
                 String temp = filename[i].Substring(0, filename[i].IndexOf("Project.") + 10);
-                System.IO.FileStream outFile = new System.IO.FileStream(temp + "~", System.IO.
+                outFile = new System.IO.FileStream(temp + "~", System.IO.
                   FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
                 String s3 = "DecompressFiles" + System.String.Format(": Create file {0}, i= {1}",
                   (temp + "~"), i);
@@ -1218,17 +1232,21 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
                 new System.IO.Compression.DeflateStream(mStream, System.IO.Compression.
                   CompressionMode.Decompress);
                 String s4 = "DecompressFiles" + ": Decompression";
-                // Decompressed output is capped at 200 times the compressed record length.
-                // ReadAllBytesFromStream stops once this buffer is full, so any further bytes are
-                // not written.
+                // The output is read in pieces of 200 times the compressed record length.
+                // ReadAllBytesFromStream stops once this buffer is full, so the pieces are written
+                // until the stream is empty.
                 byte[] outData = new byte[(int)mStream.Length * 200];
-                int read = ReadAllBytesFromStream(compressionStream, outData);
-                String s5 = "DecompressFiles" + String.Format(": Decompressed {0} bytes", read);
-                outFile.Write(outData, 0, read);
+                int read;
+                while ((read = ReadAllBytesFromStream(compressionStream, outData)) > 0)
+                {
+                    String s5 = "DecompressFiles" + String.Format(": Decompressed {0} bytes", read);
+                    outFile.Write(outData, 0, read);
+                }
                 outFile.Close();
                 compressionStream.Close();
             }
             inFile.Close();
+            result = true;
         }
         catch (System.IO.InvalidDataException of2)
         {
@@ -1264,6 +1282,18 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
             String s19 = "DecompressFiles" +
               ": Error: You must provide parameters for MyGZIP.";
         }
+        finally
+        {
+            if (inFile != null)
+            {
+                inFile.Close();
+            }
+            if (outFile != null)
+            {
+                outFile.Close();
+            }
+        }
+        return result;
     }
 
     /// <summary>

@@ -21,10 +21,15 @@ namespace System.Data.OleDb
 		public string ConnectionString { get; set; }
 
 		/// <summary>
-		/// Opens the file named by Data Source, quotes dropped and backslashes turned to /.
+		/// Opens the file named by Data Source, quotes dropped and backslashes turned to /. A
+		/// connection that is open already throws InvalidOperationException.
 		/// </summary>
 		public void Open()
 		{
+			if (sqlite != null)
+			{
+				throw new InvalidOperationException("The connection is already open.");
+			}
 			foreach (string part in ConnectionString.Split(';'))
 			{
 				string[] pair = part.Split(new char[] { '=' }, 2);

@@ -526,9 +526,9 @@ namespace SIP
 			string nodeText=null, parentText=null;
 			try
 			{
-				// A null SelectedNode throws here, and the outer catch then ends the save with
-				// nothing written.
-				if (treeView1.SelectedNode.Level == 1)
+				// With no node selected the record is saved all the same, and ReloadTree selects
+				// it.
+				if (treeView1.SelectedNode != null && treeView1.SelectedNode.Level == 1)
 				{
 					nodeText = treeView1.SelectedNode.Text;
 					parentText = treeView1.SelectedNode.Parent.Text;
@@ -614,6 +614,7 @@ namespace SIP
 						}
 						catch
 						{
+							MessageBox.Show("Constructia nu a fost salvata!");
 							string ret = "SIP::FormConstructionBase::buttonSave_Click" + ": Error";
 						}
 						// A record with byte 1914 at 0 makes the grid and rating read-only and

@@ -191,8 +191,8 @@ namespace SIP
 
         /// <summary>
         /// Adds one top node per MaterialType row, in row order, then adds each material whose
-        /// CategoryName equals that row's position plus one. This treats type IDs as 1..n in row
-        /// order. For example, the third type row (i = 2) collects materials with CategoryName 3.
+        /// CategoryName equals that row's ID. For example, a type row with ID 3 collects the
+        /// materials with CategoryName 3.
         /// Any exception ends the build, and the nodes added before it stay in the tree.
         /// </summary>
         private void CreateTreeNodes(object sender, EventArgs e)
@@ -213,10 +213,9 @@ namespace SIP
 					    {
 						    dataRow = dataSetMaterial.Materijali.Rows[j];
 						    string materialName = dataRow.ItemArray[1].ToString();
-						    // object.Equals against a boxed int matches only when the stored value
-						    // is itself a boxed Int32. A CategoryName read as another numeric type
-						    // would never match, and its material would not appear.
-						    if (dataRow.ItemArray[2].Equals(i+1))
+						    // object.Equals matches only when both values are boxed Int32, as the
+						    // CategoryName and ID columns hold them.
+						    if (dataRow.ItemArray[2].Equals(dataSetMaterial.MaterialType.Rows[i].ItemArray[0]))
 						    {
 							    TreeNode materialNode = new TreeNode(materialName);
 							    typeTreeNode.Nodes.Add(materialNode);
@@ -425,15 +424,15 @@ namespace SIP
 							new DialogFormMessage("Stergere", a);
 						if (form.ShowDialog() == DialogResult.OK)
 						{
-							// With duplicate names, every row whose CategoryName equals the parent
-							// node's index plus one is removed. This again treats type IDs as tree
-							// positions plus one.
+							// With duplicate names, every row whose CategoryName equals the ID of the
+							// parent node's type is removed. Type nodes stand in MaterialType row
+							// order.
 							if (foundRows.Length > 1)
 							{
 								int j = treeViewMaterial.SelectedNode.Parent.Index;
 								for (int i = 0; i < foundRows.Length; i++)
 								{
-									if (foundRows[i]["CategoryName"].ToString().Equals((j + 1).ToString()))
+									if (foundRows[i]["CategoryName"].ToString().Equals(dataSetMaterial.MaterialType.Rows[j][0].ToString()))
 									{
 										foundRows[i].Delete();
 									}
@@ -445,7 +444,7 @@ namespace SIP
 							}
 							// Update runs DeleteCommand. It removes the database row only if every
 							// original column value still matches, so the tree node is removed
-							// only when Update does not throw.
+							// only when Update does not throw. Otherwise the rows are restored.
 							oleDbDataAdapterMaterial.Update(dataSetMaterial.Materijali);
 							treeViewMaterial.SelectedNode.Remove();
 						}
@@ -454,6 +453,8 @@ namespace SIP
 			}
 			catch (Exception)
 			{
+				dataSetMaterial.Materijali.RejectChanges();
+				MessageBox.Show("Materialul nu a fost sters!");
 				string str2 = "SIP::FormMaterial::buttonDelete_Click" + ": Error";
 			}
 		}
@@ -467,8 +468,7 @@ namespace SIP
 			try
 			{
 				// Level is never negative, so this message appears only through the catch, when no
-				// node is selected and reading Level throws. Either way execution goes on to the
-				// save below.
+				// node is selected and reading Level throws. Then nothing is saved.
 				if (treeViewMaterial.SelectedNode.Level < 0)
 				{
                     MessageBox.Show("Trebuie selectat tipul materialului!");
@@ -477,6 +477,7 @@ namespace SIP
 			catch (Exception)
 			{
                 MessageBox.Show("Trebuie selectat tipul materialului!");
+				return;
 			}
 
 			// Save for Material
@@ -484,7 +485,7 @@ namespace SIP
 			try
 			{
 				// Values are parsed with the current culture's number format. On a parse error the
-				// message is shown, but the dialog still closes, and fields assigned before the
+				// message is shown and the dialog stays open, but fields assigned before the
 				// failing one are already written. For example, a valid density followed by a bad
 				// modulus leaves the new density in the struct.
 				if (m_pMaterial != null)
@@ -498,13 +499,13 @@ namespace SIP
 
                         Module1.ConvertFromString(textBoxMaterialName.Text, m_pMaterial->m_sName);
                         Module1.ConvertFromString(mMaterialCategory, m_pMaterial->m_sMaterialCategory);
+						Close();
 					}
 					catch (Exception)
 					{
 						MessageBox.Show("Campurile sunt completate incorect!");
 						string str3 = "SIP::FormMaterial::buttonSave_Click" + ": Error";
 					}
-					Close();
 				}
 			// ***********************************************************************************************************************
 				else if ((treeViewMaterial.SelectedNode.Level == 1) || (treeViewMaterial.SelectedNode.Level == 0))
@@ -651,18 +652,21 @@ namespace SIP
 								{
 									// UpdateCommand matches the row on MaterialID and all original
 									// values. If another writer changed the row, no record is
-									// affected and ADO.NET raises DBConcurrencyException. That
-									// exception and an InvalidOperationException are both
-									// swallowed here, and the row stays marked modified in the
-									// table.
+									// affected and ADO.NET raises DBConcurrencyException. On that
+									// exception or an InvalidOperationException the user is told,
+									// and the row takes back its original values.
 									oleDbDataAdapterMaterial.Update(dataSetMaterial.Materijali);
 								}
 								catch (InvalidOperationException)
 								{
+									foundRows[i].RejectChanges();
+									MessageBox.Show("Modificarile nu au fost salvate!");
 									string str4 = "SIP::FormMaterial::buttonSave_Click" + ": InvalidOperationException";
 								}
 								catch (DBConcurrencyException)
 								{
+									foundRows[i].RejectChanges();
+									MessageBox.Show("Modificarile nu au fost salvate!");
 									string str5 = "SIP::FormMaterial::buttonSave_Click" + ": DBConcurrencyException";
 								}
 							}
@@ -1101,11 +1105,10 @@ namespace SIP
 		public string [] ReadDataBase()
 		{
 			int i;
-			OleDbDataReader dbReader;
+			OleDbDataReader dbReader = null;
 			OleDbCommand myOleDbCommand;
 
-			// Holds at most 256 names. A 257th row throws, and the catch returns the full 256-slot
-			// array without trimming it.
+			// Starts with 256 names and doubles whenever it is full.
 			string[] names = new string [256];
 
 			try
@@ -1121,6 +1124,10 @@ namespace SIP
 
 				for(i = 0; dbReader.Read(); i++)
 				{
+                    if (i == names.Length)
+                    {
+                        Array.Resize(ref names, i * 2);
+                    }
                     // GetString throws on a null name, which ends the read at that row.
                     names[i] = dbReader.GetString(1);
 				}
@@ -1134,9 +1141,18 @@ namespace SIP
 			catch (Exception)
 			{
 				string str3 = "SIP::FormMaterial::ReadDataBase" + ": Error";
+				names = null;
 			}
-			// On any exception the array is returned as it stands: untrimmed, with null entries
-			// past the last row read.
+			finally
+			{
+				// After an error the reader and the connection are still open.
+				if (dbReader != null)
+				{
+					dbReader.Close();
+				}
+				oleDbMaterialConnection.Close();
+			}
+			// On any exception null is returned.
 			return names;
 		}
 

@@ -169,6 +169,38 @@ namespace SIP.Tests
 		}
 
 		[Fact]
+		public void SaveWithNoNodeSelectedStoresTheConstruction()
+		{
+			using (FormConstructionBase form = Open())
+			{
+				New(form, "Perete neselectat", "Pereti");
+				Tree(form).SelectedNode = null;
+				Type(form, Airborne);
+				Ui.Click(form, "buttonSave_Click");
+				Assert.Equal("Rw = 51 ( -2, -6 ) dB ", ResultText(form));
+			}
+			using (FormConstructionBase form = Open())
+			{
+				Select(form, "Pereti", "Perete neselectat");
+				Assert.Equal(Airborne.Select(v => v.ToString("0.0")), Values(form));
+			}
+		}
+
+		[Fact]
+		public void AValueThatIsNoNumberIsNotSavedAndSaysSo()
+		{
+			using (FormConstructionBase form = Open())
+			{
+				New(form, "Perete gresit", "Pereti");
+				Type(form, Airborne);
+				Grid(form).Rows[3].Cells[1].Value = "abc";
+				System.Func<string> message = Ui.DismissMessageBox();
+				Ui.Click(form, "buttonSave_Click");
+				Assert.Equal("Constructia nu a fost salvata!", message());
+			}
+		}
+
+		[Fact]
 		public void ARatingBelowTheTypedValueTurnsTheResultRed()
 		{
 			using (FormConstructionBase form = Open())

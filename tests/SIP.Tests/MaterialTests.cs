@@ -107,6 +107,32 @@ namespace SIP.Tests
 		}
 
 		[Fact]
+		public void AnEditOfAMaterialChangedMeanwhileSaysItWasNotStored()
+		{
+			using (FormMaterial form = Open(new FormMaterial()))
+			{
+				using (FormMaterial other = Open(new FormMaterial()))
+				{
+					Select(other, "Pasla minerala");
+					Box(other, "textBoxYoungs").Text = "4";
+					Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.OK);
+					Ui.Click(other, "buttonSave_Click");
+				}
+				Select(form, "Pasla minerala");
+				Box(form, "textBoxYoungs").Text = "5";
+				Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.OK);
+				System.Func<string> message = Ui.DismissMessageBox();
+				Ui.Click(form, "buttonSave_Click");
+				Assert.Equal("Modificarile nu au fost salvate!", message());
+			}
+			using (FormMaterial form = Open(new FormMaterial()))
+			{
+				Select(form, "Pasla minerala");
+				Assert.Equal("4", Box(form, "textBoxYoungs").Text);
+			}
+		}
+
+		[Fact]
 		public void ADeleteNeedsConfirmation()
 		{
 			using (FormMaterial form = Open(new FormMaterial()))
@@ -154,6 +180,31 @@ namespace SIP.Tests
 			Assert.Equal(0.6f, material.m_fDamping);
 			Assert.Equal("Beton armat", new string(material.m_sName));
 			Assert.Equal("Materiale de constructii", new string(material.m_sMaterialCategory));
+		}
+
+		private static DataTable Update(FormMaterial form, System.Action<DataTable> change)
+		{
+			DataTable table = Ui.Get<materialDataSet>(form, "dataSetMaterial").Materijali;
+			change(table);
+			object adapter = Ui.Get<object>(form, "oleDbDataAdapterMaterial");
+			adapter.GetType().GetMethod("Update").Invoke(adapter, new object[] { table });
+			return table;
+		}
+
+		[Fact]
+		public void AFailedReadClosesTheDatabase()
+		{
+			using (FormMaterial form = Open(new FormMaterial()))
+			{
+				Update(form, t => t.Rows.Add(null, null, 1, 1.0, 1.0, 1.0, 1.0));
+				using (FormMaterial other = Open(new FormMaterial()))
+				{
+					// A material with no name ends the read with an error.
+					form.ReadDataBase();
+					DataTable table = Update(other, t => t.Select("MaterialName IS NULL")[0].Delete());
+					Assert.Equal(table.Rows.Cast<DataRow>().Select(r => (string)r["MaterialName"]), form.ReadDataBase());
+				}
+			}
 		}
 
 		[Fact]

@@ -138,16 +138,32 @@ namespace SIP.Tests
 		{
 			string folder = Folder();
 			string text = Path.Combine(folder, "Project.t1.txt"), binary = Path.Combine(folder, "Project.b2.bin");
+			string zeros = Path.Combine(folder, "Project.z3.bin");
 			File.WriteAllText(text, "Rw = 51 ( -2, -6 ) dB");
 			File.WriteAllBytes(binary, Large());
+			// Deflate packs these far better than 200 to 1.
+			File.WriteAllBytes(zeros, new byte[100000]);
 			string packed = Path.Combine(folder, "all.sip");
 
-			Assert.Equal(packed, Module1.CompressFiles(new[] { text, null, binary }, packed));
+			Assert.Equal(packed, Module1.CompressFiles(new[] { text, null, binary, zeros }, packed));
 			File.Delete(text);
-			Module1.DecompressFiles(packed, new[] { text, null, binary });
+			Assert.True(Module1.DecompressFiles(packed, new[] { text, null, binary, zeros }));
 
 			Assert.Equal("Rw = 51 ( -2, -6 ) dB", File.ReadAllText(Path.Combine(folder, "Project.t1~")));
 			Assert.Equal(Large(), File.ReadAllBytes(Path.Combine(folder, "Project.b2~")));
+			Assert.Equal(new byte[100000], File.ReadAllBytes(Path.Combine(folder, "Project.z3~")));
+		}
+
+		[Fact]
+		public void PackingAndUnpackingTellOfAFailure()
+		{
+			string folder = Folder();
+			string text = Path.Combine(folder, "Project.t1.txt"), packed = Path.Combine(folder, "all.sip");
+			File.WriteAllText(text, "Rw = 51 ( -2, -6 ) dB");
+
+			Assert.Null(Module1.CompressFiles(new[] { text, Path.Combine(folder, "Project.m2.txt") }, packed));
+			File.WriteAllText(packed, "no packed file");
+			Assert.False(Module1.DecompressFiles(packed, new[] { text }));
 		}
 
 		[Fact]

@@ -112,6 +112,52 @@ namespace SIP.Tests
 			int x = (int)Math.Round(60 + (Math.Log10(1000) - Math.Log10(60)) / (Math.Log10(5000) - Math.Log10(60)) * 260);
 			Assert.Equal(Color.FromArgb(0, 255, 0).ToArgb(), bitmap.GetPixel(x, (int)Math.Round(400 - 52 * 3.6)).ToArgb());
 			Assert.Equal(Color.FromArgb(0, 0, 255).ToArgb(), bitmap.GetPixel(x, (int)Math.Round(400 - 54 * 3.6)).ToArgb());
+			// The top level label, 100, ends left of the Y axis at the top grid line: in 10 point
+			// type it stands some 10 px high.
+			int inkRows = Enumerable.Range(34, 18).Count(y => Enumerable.Range(20, 36).Any(i => bitmap.GetPixel(i, y).GetBrightness() < 0.5));
+			Assert.InRange(inkRows, 7, 18);
+		}
+
+		private static Bitmap Draw(Chart chart)
+		{
+			Bitmap bitmap = new Bitmap(335, 452);
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				chart.SetGraphics(graphics);
+				chart.DrawChart();
+			}
+			return bitmap;
+		}
+
+		[Fact]
+		public void ALinearGridEndsAtTheAxisEndAndCountsFromItsMinimum()
+		{
+			Chart chart = new Chart(new Rectangle(0, 0, 335, 452));
+			myChartGrid grid = Ui.Get<myChartGrid>(chart, "m_grid");
+			grid.type = 0;
+			// 260 px do not divide into 30 lines.
+			grid.Xnum = 30;
+			Draw(chart);
+			Assert.Equal(320, Convert.ToInt32(grid.pX[29]));
+
+			// From 60 to 460 in 4 lines, the first line (at 125 px) is 160.
+			grid.Xnum = 4;
+			grid.Xmax = 460;
+			Bitmap drawn = Draw(chart);
+			Bitmap label = new Bitmap(335, 452);
+			using (Graphics graphics = Graphics.FromImage(label))
+			using (Font font = new Font("Arial", 10f))
+			{
+				graphics.Clear(Color.White);
+				graphics.DrawString("160", font, Brushes.Black, 115, 405);
+			}
+			for (int y = 402; y < 425; y++)
+			{
+				for (int x = 95; x < 165; x++)
+				{
+					Assert.Equal(label.GetPixel(x, y).ToArgb(), drawn.GetPixel(x, y).ToArgb());
+				}
+			}
 		}
 	}
 }

@@ -88,15 +88,23 @@ namespace SIP.Tests
 			}
 		}
 
+		/// <summary>
+		/// Types a new Young's modulus for the material, saves and confirms the edit.
+		/// </summary>
+		private static void Edit(FormMaterial form, string name, string youngs)
+		{
+			Select(form, name);
+			Box(form, "textBoxYoungs").Text = youngs;
+			Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.OK);
+			Ui.Click(form, "buttonSave_Click");
+		}
+
 		[Fact]
 		public void AnEditIsStoredOnceConfirmed()
 		{
 			using (FormMaterial form = Open(new FormMaterial()))
 			{
-				Select(form, "Pluta");
-				Box(form, "textBoxYoungs").Text = "25";
-				Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.OK);
-				Ui.Click(form, "buttonSave_Click");
+				Edit(form, "Pluta", "25");
 			}
 			using (FormMaterial form = Open(new FormMaterial()))
 			{
@@ -113,16 +121,10 @@ namespace SIP.Tests
 			{
 				using (FormMaterial other = Open(new FormMaterial()))
 				{
-					Select(other, "Pasla minerala");
-					Box(other, "textBoxYoungs").Text = "4";
-					Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.OK);
-					Ui.Click(other, "buttonSave_Click");
+					Edit(other, "Pasla minerala", "4");
 				}
-				Select(form, "Pasla minerala");
-				Box(form, "textBoxYoungs").Text = "5";
-				Ui.WhenShown<DialogFormMessage>(d => d.DialogResult = DialogResult.OK);
 				System.Func<string> message = Ui.DismissMessageBox();
-				Ui.Click(form, "buttonSave_Click");
+				Edit(form, "Pasla minerala", "5");
 				Assert.Equal("Modificarile nu au fost salvate!", message());
 			}
 			using (FormMaterial form = Open(new FormMaterial()))

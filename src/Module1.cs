@@ -103,37 +103,37 @@ internal static partial class Module1
     /// AppDomain, so pointers taken to it remain valid.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.db afXValues;
+    static internal BandTable afXValues;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.dc afLnro;
+    static internal BandTable afLnro;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.dd afLnRef;
+    static internal BandTable afLnRef;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.de afRef;
+    static internal BandTable afRef;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.df afCtrref;
+    static internal BandTable afCtrref;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.dg afCref;
+    static internal BandTable afCref;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.dh constructionbasenodes;
+    static internal NameTable constructionbasenodes;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.di horizontallayernames;
+    static internal NameTable horizontallayernames;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.dj verticallayernames;
+    static internal NameTable verticallayernames;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.dk connectiontypes;
+    static internal NameTable connectiontypes;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    static internal a.dl barriertypes;
+    static internal NameTable barriertypes;
 
     /// <summary>
     /// A fixed subfolder of the user's Documents folder. The other GetUserDataFolder variants

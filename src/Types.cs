@@ -53,19 +53,12 @@ public unsafe struct structMaterial
     public fixed char m_sMaterialCategory[64];
 }
 
-namespace a
-{
-    // The rating tables of Module1, 16 floats each.
-    unsafe struct db { public fixed float v[16]; }
-    unsafe struct dc { public fixed float v[16]; }
-    unsafe struct dd { public fixed float v[16]; }
-    unsafe struct de { public fixed float v[16]; }
-    unsafe struct df { public fixed float v[16]; }
-    unsafe struct dg { public fixed float v[16]; }
+/// <summary>
+/// One of Module1's rating tables: a value for each of the 16 bands.
+/// </summary>
+unsafe struct BandTable { public fixed float v[16]; }
 
-    struct dh { }
-    struct di { }
-    struct dj { }
-    struct dk { }
-    struct dl { }
-}
+/// <summary>
+/// One of Module1's tables of names, which this program does not fill.
+/// </summary>
+struct NameTable { }

@@ -27,14 +27,6 @@ internal static partial class Module1
     }
 
     /// <summary>
-    /// The folder the database paths start from.
-    /// </summary>
-    static internal string pk()
-    {
-        return GetUserDataFolder();
-    }
-
-    /// <summary>
     /// Writes the string and its ending 0 char into the buffer, which must have room for both.
     /// </summary>
     unsafe static internal void ConvertFromString(string s, char* buffer)

@@ -13,7 +13,7 @@ namespace SIP
 
 		private static string ConstructionsPath
 		{
-			get { return Module1.pk() + "\\Database\\Constructions\\" + "ConstructionsROM.bin"; }
+			get { return Module1.GetUserDataFolder() + "\\Database\\Constructions\\" + "ConstructionsROM.bin"; }
 		}
 
 		/// <summary>
@@ -39,7 +39,7 @@ namespace SIP
 				{
 					dataGridViewTable.Rows.Add(Module1.afXValues.v[i].ToString(), "");
 				}
-				mConstruction = (structConstruction*)Module1.@new(26448u);
+				mConstruction = (structConstruction*)Module1.@new((uint)sizeof(structConstruction));
 				*mConstruction = new structConstruction();
 				treeView1.AfterSelect += new TreeViewEventHandler(this.treeView1_AfterSelect);
 				buttonSave.Enabled = FormType == 1;
@@ -151,7 +151,7 @@ namespace SIP
 			if (!createConstruction && this.m_pConstruction == null)
 			{
 				createConstruction = true;
-				this.m_pConstruction = (structConstruction*)Module1.@new(26448u);
+				this.m_pConstruction = (structConstruction*)Module1.@new((uint)sizeof(structConstruction));
 			}
 			*this.m_pConstruction = *source;
 			this.dataGridViewTable.EditMode = DataGridViewEditMode.EditOnEnter;

@@ -78,7 +78,7 @@ namespace SIP
 		/// Frees the native construction blocks. m_pConstruction is deleted only when this form
 		/// allocated it, so createConstruction must be set whenever a block is allocated here.
 		/// </summary>
-		private unsafe void sx()
+		private unsafe void ReleaseResources()
 		{
 			if (createConstruction)
 			{
@@ -522,7 +522,6 @@ namespace SIP
 		private unsafe void buttonSave_Click(object sender, EventArgs e)
 		{
 			structConstruction* construction = null;
-			bool flag = true;
 			string nodeText=null, parentText=null;
 			try
 			{
@@ -533,7 +532,7 @@ namespace SIP
 					nodeText = treeView1.SelectedNode.Text;
 					parentText = treeView1.SelectedNode.Parent.Text;
 				}
-				using (BinDbFile binDbFile = new BinDbFile(Module1.pk() + "\\Database\\Constructions\\" + "ConstructionsROM.bin"))
+				using (BinDbFile binDbFile = new BinDbFile(Module1.GetUserDataFolder() + "\\Database\\Constructions\\" + "ConstructionsROM.bin"))
 				{
 					structConstruction* current = this.m_pConstruction;
 					if (current != null)
@@ -552,19 +551,18 @@ namespace SIP
 					{
 						try
 						{
-							// With rb2 checked, the 16 floats go to offsets 1636 to 1696 and the
-							// rating to 1764. Otherwise they go to 1768 to 1828 and the rating to
-							// 1896. For example, band 15 is written at 1636 + 15*4 = 1696.
-							if (rb2.Checked == flag)
+							// With rb2 checked, the 16 floats go to fR and the rating to IIR.
+							// Otherwise they go to fLn and the rating to IIm.
+							if (rb2.Checked)
 							{
 								int j;
 								for (j = 0; j < 16; j++)
 								{
-									*(float*)((byte*)construction + j * 4 + 1636) = Convert.ToSingle(dataGridViewTable.Rows[j].Cells[1].Value);
+									construction->fR[j] = Convert.ToSingle(dataGridViewTable.Rows[j].Cells[1].Value);
 								}
 								if (textBoxResultValue.Enabled && !textBoxResultValue.Text.Equals(""))
 								{
-									*(short*)((byte*)construction + 1764) = (short)Convert.ToInt32(textBoxResultValue.Text);
+									construction->IIR = (short)Convert.ToInt32(textBoxResultValue.Text);
 								}
 							}
 							else
@@ -572,20 +570,19 @@ namespace SIP
 								int k;
 								for (k = 0; k < 16; k++)
 								{
-									*(float*)((byte*)construction + k * 4 + 1768) = Convert.ToSingle(dataGridViewTable.Rows[k].Cells[1].Value);
+									construction->fLn[k] = Convert.ToSingle(dataGridViewTable.Rows[k].Cells[1].Value);
 								}
 								if (textBoxResultValue.Enabled && !textBoxResultValue.Text.Equals(""))
 								{
-									*(short*)((byte*)construction + 1896) = (short)Convert.ToInt32(textBoxResultValue.Text);
+									construction->IIm = (short)Convert.ToInt32(textBoxResultValue.Text);
 								}
 							}
-							// Byte 1914 is set to 1 by buttonNew_Click. Reference values are
+							// bEditable is set to 1 by buttonNew_Click. Reference values are
 							// recomputed only while it is 1.
-							if (*((byte*)construction + 1914) == 1)
+							if (construction->bEditable == 1)
 							{
 								string message = null;
-								bool calculated = Module1.RefValuesCalculation(construction, ref message);
-								if (calculated == flag)
+								if (Module1.RefValuesCalculation(construction, ref message))
 								{
 									bool lnw = IsTypeLnw();
 									Module1.FillResultLabel(this.textBoxResultText, this.textBoxResultValue, this.label1, false, lnw, construction);
@@ -600,7 +597,7 @@ namespace SIP
 							// unchanged, and the save goes on.
 							try
 							{
-								*(float*)((byte*)construction + 26036) = Convert.ToSingle(maskedTextBoxDiametar.Text);
+								construction->d = Convert.ToSingle(maskedTextBoxDiametar.Text);
 							}
 							catch
 							{
@@ -617,9 +614,9 @@ namespace SIP
 							MessageBox.Show("Constructia nu a fost salvata!");
 							string ret = "SIP::FormConstructionBase::buttonSave_Click" + ": Error";
 						}
-						// A record with byte 1914 at 0 makes the grid and rating read-only and
+						// A record with bEditable at 0 makes the grid and rating read-only and
 						// disables Save.
-						if (*((byte*)construction + 1914) == 0)
+						if (construction->bEditable == 0)
 						{
 							dataGridViewTable.EditMode = DataGridViewEditMode.EditProgrammatically;
 							dataGridViewTable.Columns[1].ReadOnly = true;
@@ -670,61 +667,60 @@ namespace SIP
 				if(dialogResult==DialogResult.OK)
 				{
 					AddNode(newConstruction.NewName, newConstruction.NewType);
-					// The 26448-byte block is allocated only once per form and reused by later New
-					// clicks. Setting createConstruction makes sx free it.
+					// The block is allocated only once per form and reused by later New
+					// clicks. Setting createConstruction makes ReleaseResources free it.
 					if (!createConstruction && this.m_pConstruction == null)
 					{
 						createConstruction = true;
-						structConstruction* allocated = (structConstruction*)Module1.@new(26448u);
-						this.m_pConstruction = allocated;
+						this.m_pConstruction = (structConstruction*)Module1.@new((uint)sizeof(structConstruction));
 					}
 					int num;
 					// The whole block is zeroed first so no field keeps data from a previous
 					// construction.
-					for (num = 0; num < 26448; num++)
+					for (num = 0; num < sizeof(structConstruction); num++)
 					{
 						*((sbyte*)this.m_pConstruction + num) = 0;
 					}
 					int k;
 					for (k = 0; k < 16; k++)
 					{
-						*(float*)((byte*)this.m_pConstruction + k * 4 + 1636) = 0f;
-						*(float*)((byte*)this.m_pConstruction + k * 4 + 1768) = 0f;
+						this.m_pConstruction->fR[k] = 0f;
+						this.m_pConstruction->fLn[k] = 0f;
 					}
 					int j;
 					for (j = 0; j < 3; j++)
 					{
-						*(short*)((byte*)this.m_pConstruction + j * 2 + 1900) = 0;
-						*(short*)((byte*)this.m_pConstruction + j * 2 + 1906) = 0;
+						(&this.m_pConstruction->Rw)[j] = 0;
+						(&this.m_pConstruction->lnw)[j] = 0;
 					}
-					*((sbyte*)this.m_pConstruction + 1912) = 0;
-					*((sbyte*)this.m_pConstruction + 1913) = 0;
-					*(short*)((byte*)this.m_pConstruction + 1764) = 0;
-					*(short*)((byte*)this.m_pConstruction + 1896) = 0;
+					this.m_pConstruction->BoolHarmless = 0;
+					this.m_pConstruction->BoolHarmlessLnw = 0;
+					this.m_pConstruction->IIR = 0;
+					this.m_pConstruction->IIm = 0;
 					int i;
 					for (i = 0; i < 16; i++)
 					{
-						float value = *(float*)((byte*)this.m_pConstruction + i * 4 + 1636);
+						float value = this.m_pConstruction->fR[i];
 						this.dataGridViewTable.Rows[i].Cells[1].Value = value.ToString("0.0");
 					}
-					// The name is stored at offset 24, the type at 1464 and an empty string at
-					// 664. The string read back from 664 is therefore empty, so SetRadioBtnState
+					// The name is stored in sName, the type in sType and an empty string in
+					// sKind. The string read back from sKind is therefore empty, so SetRadioBtnState
 					// takes its last branch and checks rb2.
-					Module1.ConvertFromString(newConstruction.NewName, (char*)((byte*)this.m_pConstruction + 24));
-					Module1.ConvertFromString(newConstruction.NewType, (char*)((byte*)this.m_pConstruction + 1464));
-					Module1.ConvertFromString("", (char*)((byte*)this.m_pConstruction + 664));
-					*((sbyte*)this.m_pConstruction + 1914) = 1;
+					Module1.ConvertFromString(newConstruction.NewName, this.m_pConstruction->sName);
+					Module1.ConvertFromString(newConstruction.NewType, this.m_pConstruction->sType);
+					Module1.ConvertFromString("", this.m_pConstruction->sKind);
+					this.m_pConstruction->bEditable = 1;
 					this.dataGridViewTable.EditMode = DataGridViewEditMode.EditOnEnter;
 					this.dataGridViewTable.Columns[1].ReadOnly = false;
 					this.dataGridViewTable.Columns[0].ReadOnly = true;
 					this.buttonSave.Enabled = true;
-					IntPtr ptr = (IntPtr)((byte*)this.m_pConstruction + 664);
+					IntPtr ptr = (IntPtr)this.m_pConstruction->sKind;
 					this.SetRadioBtnState(Marshal.PtrToStringUni(ptr));
 					this.textBoxResultValue.ReadOnly = false;
 					this.label2.Text = newConstruction.NewName;
 					// The new record is written to the database right away, before any values are
 					// entered.
-					using (BinDbFile binDbFile = new BinDbFile(Module1.pk() + "\\Database\\Constructions\\" + "ConstructionsROM.bin"))
+					using (BinDbFile binDbFile = new BinDbFile(Module1.GetUserDataFolder() + "\\Database\\Constructions\\" + "ConstructionsROM.bin"))
 					{
 						binDbFile.WriteField(this.m_pConstruction);
 						ReloadTree();
@@ -815,8 +811,8 @@ namespace SIP
 		}
 
 		/// <summary>
-		/// sx frees native memory and components only on an explicit Dispose. The finalizer path
-		/// does not touch them.
+		/// ReleaseResources frees native memory and components only on an explicit Dispose. The
+		/// finalizer path does not touch them.
 		/// </summary>
 		protected override void Dispose(bool b)
 		{
@@ -824,7 +820,7 @@ namespace SIP
 			{
 				try
 				{
-					this.sx();
+					this.ReleaseResources();
 				}
 				finally
 				{

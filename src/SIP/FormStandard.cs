@@ -19,8 +19,8 @@ namespace SIP
 
 		/// <summary>
 		/// Number of live instances, shared by every form of this type. It goes up once per
-		/// successful construction and comes down in sz when the form is explicitly disposed.
-		/// Callers can read it to tell whether a window is already open.
+		/// successful construction and comes down in ReleaseResources when the form is explicitly
+		/// disposed. Callers can read it to tell whether a window is already open.
 		/// </summary>
 		public static int FormCount=0;
 
@@ -52,7 +52,8 @@ namespace SIP
 			finally 
 			{
 				// On failure the base Form.Dispose is called directly rather than the override, so
-				// sz does not run here. Any increment already made to FormCount stays in place.
+				// ReleaseResources does not run here. Any increment already made to FormCount stays
+				// in place.
 				if(initialized==false)
 				{
 					base.Dispose(true);
@@ -64,7 +65,7 @@ namespace SIP
 		/// Reverses what the constructor did: lowers the instance count and releases the designer
 		/// component container.
 		/// </summary>
-		private void sz()
+		private void ReleaseResources()
 		{
 			// The guard keeps the shared count from going below zero if disposal happens more
 			// often than construction.
@@ -846,10 +847,11 @@ namespace SIP
 			// touched only on explicit disposal. Finalization goes straight to the base class.
 			if( disposing )
 			{
-				// The finally block ensures the base Form cleanup runs even if sz throws.
+				// The finally block ensures the base Form cleanup runs even if ReleaseResources
+				// throws.
 				try
 				{
-					this.sz();
+					this.ReleaseResources();
 				}
 				finally
 				{

@@ -25,28 +25,24 @@ class myChartAxis {
     /// y=40. These match the left and bottom margins of 60.
     /// </summary>
     public void ToDefault() {
-        Point pt = new Point(60, 400);
-        origin = pt;
+        origin = new Point(60, 400);
 
-        Point Hpt = new Point(320, 400);
-        Hend = Hpt;
+        Hend = new Point(320, 400);
 
-        Point Vpt = new Point(60, 40);
-        Vend = Vpt;
-        width = ((UInt16)(2));
+        Vend = new Point(60, 40);
+        width = 2;
 
-        grid_width = ((UInt16)(1));
+        grid_width = 1;
 
-        Rectangle rct = new Rectangle(4, 4, 356, 456);
-        border = rct;
-        border_width = ((UInt16)(4));
+        border = new Rectangle(4, 4, 356, 456);
+        border_width = 4;
 
-        X_left_margin = ((UInt16)(60));
-        X_right_margin = ((UInt16)(40));
-        Y_top_margin = ((UInt16)(40));
-        Y_bottom_margin = ((UInt16)(60));
+        X_left_margin = 60;
+        X_right_margin = 40;
+        Y_top_margin = 40;
+        Y_bottom_margin = 60;
 
-        border_margin = ((UInt16)(4));
+        border_margin = 4;
     }
 
     public void SetMargins(UInt16 left, UInt16 right,
@@ -118,37 +114,28 @@ class myChartColors {
     public myChartColors() {
     }
     public void ToDefault() {
-        Color clr = Color.FromArgb(233, 233, 233);
-        backrond = clr;
+        backrond = Color.FromArgb(233, 233, 233);
 
-        Color AXIS_COLOR = Color.FromArgb(0, 0, 255);
-        axis = AXIS_COLOR;
+        axis = Color.FromArgb(0, 0, 255);
 
-        Color MINOR_GRID_COLOR = Color.FromArgb(200, 200, 200);
-        minor_grid = MINOR_GRID_COLOR;
+        minor_grid = Color.FromArgb(200, 200, 200);
 
-        Color MAJOR_GRID_COLOR = Color.FromArgb(150, 150, 150);
-        major_grid = MAJOR_GRID_COLOR;
+        major_grid = Color.FromArgb(150, 150, 150);
 
-        Color AXIS_TEXT_COLOR = Color.FromArgb(0, 0, 0);
-        axis_text = AXIS_TEXT_COLOR;
+        axis_text = Color.FromArgb(0, 0, 0);
 
-        Color AXIS_LABEL_COLOR = Color.FromArgb(0, 0, 0);
-        axis_label = AXIS_LABEL_COLOR;
+        axis_label = Color.FromArgb(0, 0, 0);
 
-        Color CHART_AREA_COLOR = Color.FromArgb(240, 240, 240);
-        chart_area = CHART_AREA_COLOR;
+        chart_area = Color.FromArgb(240, 240, 240);
         
-        Color CHART_BORDER_COLOR = Color.FromArgb( 200, 0 , 0 );
-        border = CHART_BORDER_COLOR;
+        border = Color.FromArgb( 200, 0 , 0 );
 
         int num;
         num = 0;
         // Alternates the defaults: even series are green (0,255,0), odd series are blue (0,0,255).
         do {
             int next = num + 1;
-            Color serieColor = Color.FromArgb(0, next % 2 * 255, (num & 1) * 255);
-            series[num] = serieColor;
+            series[num] = Color.FromArgb(0, next % 2 * 255, (num & 1) * 255);
             num = next;
         }
         while (num < 4);
@@ -181,14 +168,14 @@ class myChartLabel {
     public UInt16 Y_precision;
     
     public void ToDefault() {
-        Xmargin = ((UInt16)(5));
-        Ymargin = ((UInt16)(30));
+        Xmargin = 5;
+        Ymargin = 30;
 
-        X_font_size = ((UInt16)(10));
-        Y_font_size = ((UInt16)(10));
+        X_font_size = 10;
+        Y_font_size = 10;
 
-        X_precision = ((UInt16)(1));
-        Y_precision = ((UInt16)(1));
+        X_precision = 1;
+        Y_precision = 1;
     }
 };
 
@@ -216,15 +203,7 @@ partial class Chart {
         m_grid.ToDefault();
         m_text.ToDefault();
         m_colors.ToDefault();
-        
-        // Sets the same values that myChartLabel.ToDefault assigns.
-        myChartLabel label = m_label;
-        label.Xmargin = (UInt16)(5);
-        label.Ymargin = (UInt16)(30);
-        label.X_font_size = (UInt16)(10);
-        label.Y_font_size = (UInt16)(10);
-        label.X_precision = (UInt16)(1);
-        label.Y_precision = (UInt16)(1);
+        m_label.ToDefault();
 
         m_rcBound = rect;
 
@@ -253,8 +232,7 @@ partial class Chart {
     /// </summary>
     public void DrawChart() {
         try {
-            Color myColor = Color.White;
-            myGraphics.Clear(myColor);
+            myGraphics.Clear(Color.White);
 
             DrawAxis();
 
@@ -285,7 +263,7 @@ partial class Chart {
             ptr = Xaxis;
             do {
                 PointF value = new PointF(*ptr, data[i]);
-                m_DataSerie.SetValue((Object)value, n, i);
+                m_DataSerie[n, i] = value;
                 i = i + 1;
                 ptr = ptr + 1;
             } while (i < len);
@@ -294,58 +272,47 @@ partial class Chart {
 
     /// protected member functions ///
     protected void DrawAxis() {
-        myChartAxis axis;
-
         Pen myPen = new Pen(m_colors.axis);
         
-        axis = m_axis;
-        myGraphics.DrawLine(myPen, axis.origin, axis.Hend);
+        myGraphics.DrawLine(myPen, m_axis.origin, m_axis.Hend);
         
-        axis = m_axis;
-        myGraphics.DrawLine(myPen, axis.origin, axis.Vend);
+        myGraphics.DrawLine(myPen, m_axis.origin, m_axis.Vend);
         myPen.Dispose();
     }
     protected void DrawGrid() {
         int i, j;
-        myChartGrid grid;
+        myChartGrid grid = m_grid;
         Pen myPen = new Pen(m_colors.major_grid);
-        SolidBrush myBrush = new SolidBrush(Color.Black);
 
         j = 0;
-        grid = m_grid;
         if (0 < grid.Xnum) {
             do {
                 // Skips slots that were never assigned, such as pX[0] in log mode.
                 if ( grid.pX[j] != null ) {
-                    Point p1 = new Point(Convert.ToInt16((object)m_grid.pX[j]), m_axis.Vend.Y);
-                    Point p2 = new Point(Convert.ToInt16((object)m_grid.pX[j]), m_axis.origin.Y);
+                    Point p1 = new Point(Convert.ToInt16(grid.pX[j]), m_axis.Vend.Y);
+                    Point p2 = new Point(Convert.ToInt16(grid.pX[j]), m_axis.origin.Y);
                     myGraphics.DrawLine(myPen, p2, p1);
                 }
                 j = j + 1;
-                grid = m_grid;
             } while (j < grid.Xnum);
         }
 
         i = 0;
-        grid = m_grid;
         if (0 < grid.Ynum) {
             do {
                 if ( grid.pY[i] != null ) {
-                    Point p2 = new Point(m_axis.Hend.X, Convert.ToInt16((object)grid.pY[i]));
-                    Point p1 = new Point(m_axis.origin.X, Convert.ToInt16((object)m_grid.pY[i]));
+                    Point p2 = new Point(m_axis.Hend.X, Convert.ToInt16(grid.pY[i]));
+                    Point p1 = new Point(m_axis.origin.X, Convert.ToInt16(grid.pY[i]));
                     myGraphics.DrawLine(myPen, p1, p2);
                 }
                 i = i + 1;
-                grid = m_grid;
             } while (i < grid.Ynum);
         }
         myPen.Dispose();
-        myBrush.Dispose();
     }
     protected void SetChartGrid() {
-        myChartGrid grid, grid2, grid3, grid4;
+        myChartGrid grid = m_grid;
         
-        grid = m_grid;
         // A non-zero count takes priority and the step is derived from it, e.g. (5000 - 60) / 20 =
         // 247. The count is derived only when the count is zero and a step is set.
         if (grid.Xnum != 0) {
@@ -355,38 +322,33 @@ partial class Chart {
             if( grid.Xstep != 0 )
                 grid.Xnum = (UInt16)(uint)( ((double)grid.Xmax - grid.Xmin) / grid.Xstep );
 
-        grid4 = m_grid;
-        if (grid4.Ynum != 0) {
-            grid4.Ystep = (float) ( ((double)grid4.Ymax - grid4.Ymin) / grid4.Ynum );
+        if (grid.Ynum != 0) {
+            grid.Ystep = (float) ( ((double)grid.Ymax - grid.Ymin) / grid.Ynum );
         }
         else
-            if ( grid4.Ystep != 0 )
-                grid4.Ynum = (UInt16)(uint)( ((double)grid4.Ymax - grid4.Ymin) / grid4.Ystep );
+            if ( grid.Ystep != 0 )
+                grid.Ynum = (UInt16)(uint)( ((double)grid.Ymax - grid.Ymin) / grid.Ystep );
 
-        grid3 = m_grid;
-        if (grid3.minorXnum != 0) {
-            grid3.minorXstep = (float) ( ( (double)grid3.Xmax - grid3.Xmin ) / grid3.minorXnum );
+        if (grid.minorXnum != 0) {
+            grid.minorXstep = (float) ( ( (double)grid.Xmax - grid.Xmin ) / grid.minorXnum );
         } 
         else
-            if ( grid3.minorXstep != 0 )
-                grid3.minorXnum = (UInt16)(uint)( ((double)grid3.Xmax - grid3.Xmin) / grid3.minorXstep );
+            if ( grid.minorXstep != 0 )
+                grid.minorXnum = (UInt16)(uint)( ((double)grid.Xmax - grid.Xmin) / grid.minorXstep );
 
-        grid2 = m_grid;
-        if (grid2.minorYnum != 0) {
-            grid2.minorYstep = (float) ( ((double)grid2.Ymax - grid2.Ymin) / grid2.minorYnum );
+        if (grid.minorYnum != 0) {
+            grid.minorYstep = (float) ( ((double)grid.Ymax - grid.Ymin) / grid.minorYnum );
         }
         else
-            if ( grid2.minorYstep != 0 )
-                grid2.minorYnum = (UInt16)(uint)( ((double)grid2.Ymax - grid2.Ymin) / grid2.minorYstep );
+            if ( grid.minorYstep != 0 )
+                grid.minorYnum = (UInt16)(uint)( ((double)grid.Ymax - grid.Ymin) / grid.minorYstep );
 
-        grid = m_grid;
         if (0 < grid.Xnum) {
             // One extra slot because log mode writes up to index Xnum.
-            grid.pX = new System.ValueType[m_grid.Xnum + 1];
-            m_label.pX = new System.ValueType[m_grid.Xnum + 1];
+            grid.pX = new System.ValueType[grid.Xnum + 1];
+            m_label.pX = new System.ValueType[grid.Xnum + 1];
             int Xstart = m_axis.origin.X;
             int Xfinish = m_axis.Hend.X;
-            grid = m_grid;
             int Xrange = Xfinish - Xstart;
             int Xinterval = Xrange / grid.Xnum;
             int i;
@@ -394,36 +356,36 @@ partial class Chart {
             if ( (grid.type & 32) == 32 ) {
                 // Pixels per decade: the pixel width of the axis divided by log10(Xmax) -
                 // log10(Xmin). Xmin must be above zero and below Xmax.
-                float fXScale = (float)((float)Xrange / 
-                            ( System.Math.Log10((double)m_grid.Xmax) 
-                            - System.Math.Log10((double)m_grid.Xmin) ));
+                float fXScale = (float)(Xrange / 
+                            ( System.Math.Log10(grid.Xmax) 
+                            - System.Math.Log10(grid.Xmin) ));
                 i = 0;
-                if (0 < m_grid.Xnum) {
+                if (0 < grid.Xnum) {
                     do {
-                        double num2 = (i - 1) * 0.1 + 2.0;
+                        double exponent = (i - 1) * 0.1 + 2.0;
                         // Log grid positions: exponent 1.9 + 0.1*i, so the lines fall at about 79,
                         // 100, 126, 158, 200 and so on. With the defaults (60..5000 over 260 px,
                         // about 135 px per decade), i = 1 maps 100 to about 30 px right of the
                         // origin.
-                        int posX = (int)(uint)(( System.Math.Log10((double)(float)(ushort)(uint)(System.Math.Pow(10.0, num2) + 0.5)) - 
-                            System.Math.Log10( (double)m_grid.Xmin ) ) 
+                        int posX = (int)(uint)(( System.Math.Log10((ushort)(uint)(System.Math.Pow(10.0, exponent) + 0.5)) - 
+                            System.Math.Log10(grid.Xmin) ) 
                             * fXScale + 0.5) & 65535;
                         int j = i + 1;
                         // Entries are written at i + 1, so in log mode pX[0] stays null and
                         // pX[Xnum] is the last one written. This is why readers check for null.
-                        m_grid.pX[j] = (ushort)(m_axis.origin.X + posX);
+                        grid.pX[j] = (ushort)(m_axis.origin.X + posX);
                         // Only every third line gets a label (i = 1, 4, 7, ...). The value is
                         // rounded to the nearest 50, so 10^2.3 ≈ 199 gives 200.
                         if ( (i + 2) % 3 == 0 ) {
                             m_label.pX[j] = (ushort)(( 
-                                                (int)(ushort)(uint)System.Math.Pow(10.0, num2) + 25 ) / 50 * 50);
+                                                (int)(ushort)(uint)System.Math.Pow(10.0, exponent) + 25 ) / 50 * 50);
                         } 
                         else {
                             m_label.pX[j] = null;
                         }
 
-                        i = (ushort)(i +1);
-                    } while (i < m_grid.Xnum);
+                        i = i + 1;
+                    } while (i < grid.Xnum);
                 }
             }
             else {
@@ -434,38 +396,29 @@ partial class Chart {
                 UInt16 posX = (ushort)(Xinterval + Xstart);
                 i = 0;
                 if (posX <= Xfinish) {
-                    grid = m_grid;
                     do {
-                        Object value = (Object) posX;
-                        grid.pX.SetValue(value, i);
-                        i = (UInt16)(i + 1);
+                        grid.pX[i] = posX;
+                        i = i + 1;
                         posX = (UInt16)( Xstart + (i + 1) * Xrange / grid.Xnum );
                     } while (posX <= Xfinish);
                 }
             }
         }
 
-        grid = m_grid;
-        UInt16 Ynum = grid.Ynum;
-        if (0 < Ynum) {
-            grid.pY = new System.ValueType[(int)Ynum + 1];
+        if (0 < grid.Ynum) {
+            grid.pY = new System.ValueType[grid.Ynum + 1];
             int Intervalstart = m_axis.origin.Y;
             int Intervalfinish = m_axis.Vend.Y;
-            grid = m_grid;
             // Pixel spacing between Y lines, top to bottom: (400 - 40) / 20 = 18 px with the
             // defaults. pY[0] is the top line at Vend.Y.
-            float Intervalstep = (float) ( (float)(Intervalstart - Intervalfinish) / (double)grid.Ynum );
+            float Intervalstep = (float) ( (double)(Intervalstart - Intervalfinish) / grid.Ynum );
 
             float posY = Intervalfinish;
             int i;
-            UInt16 Ynum2;
-            Ynum2 = grid.Ynum;
             i = 0;
-            if (0 < Ynum2) {
-                grid = m_grid;
+            if (0 < grid.Ynum) {
                 do {
-                    Object value = (Object)(UInt16)(uint)(posY + 0.5);
-                    grid.pY.SetValue(value, i);
+                    grid.pY[i] = (UInt16)(uint)(posY + 0.5);
                     posY = (float)( posY + Intervalstep );
                     i = i + 1;
                 } while (i < grid.Ynum);
@@ -474,36 +427,30 @@ partial class Chart {
     }
     protected void DrawChartText() {
         int i, j;
-        myChartGrid grid;
-        UInt16 Ynum;
-        myChartGrid grid2;
+        myChartGrid grid = m_grid;
         SolidBrush myBrush;
-        Font myFont = new Font("Arial", (float)m_label.X_font_size);
+        Font myFont = new Font("Arial", m_label.X_font_size);
 
         myBrush = new SolidBrush(m_colors.axis_text);
 
 
         string str;
-        System.ValueType[] labels;
 
         StringFormat strFormat = new StringFormat(StringFormatFlags.NoClip);
         strFormat.Alignment = StringAlignment.Far; 
 
         j = 0;
-        grid = m_grid;
 
         string str2;
 
         if (0 < grid.Xnum) {
             do {
                 if ( (grid.type & 32) == 32 ) {
-                    labels =  m_label.pX;
-                    if (labels[j] != null)
-                        str = string.Format("{0}", labels[j]);
+                    if (m_label.pX[j] != null)
+                        str = string.Format("{0}", m_label.pX[j]);
                     else {
                         // An unlabelled log line still gets an empty string drawn at its position.
-                        object[] args = new object[0];
-                        str = string.Format("", args);
+                        str = "";
                     }
                 }
                 else {
@@ -513,30 +460,25 @@ partial class Chart {
                 // Text is shifted 10 px left of the grid line and placed Xmargin pixels below the
                 // X axis.
                 myGraphics.DrawString( str, myFont, myBrush, 
-                    (float)(Convert.ToInt16((object)m_grid.pX[j]) - 10), 
+                    (float)(Convert.ToInt16(grid.pX[j]) - 10), 
                     (float)(Convert.ToInt16(m_axis.origin.Y + m_label.Xmargin)) );
 
                 j = j + 1;
-                grid = m_grid;
             } while (j < grid.Xnum);
         }
 
         i = 0;
-        grid2 = m_grid;
-        Ynum = grid2.Ynum;
-        if (0 < Ynum) {
+        if (0 < grid.Ynum) {
             do {
                 // Labels count down from the top: pY[0] gets Ystep * Ynum, which is Ymax when Ymin
                 // is 0 (100 by default).
-                str2 = string.Format("{0}", (float)((double)grid2.Ystep * (float)(Ynum - i)));
+                str2 = string.Format("{0}", (float)((double)grid.Ystep * (float)(grid.Ynum - i)));
                 // strFormat right-aligns each Y label so it ends 5 px left of the vertical axis.
                 myGraphics.DrawString( str2, myFont, myBrush,
                                 (float)( Convert.ToInt16(m_axis.origin.X - 5) ),
-                                (float)( Convert.ToInt16((object)m_grid.pY[i]) - 5 ), strFormat );
+                                (float)( Convert.ToInt16(grid.pY[i]) - 5 ), strFormat );
                 i = i + 1;
-                grid2 = m_grid;
-                Ynum = grid2.Ynum;
-            } while (i < Ynum);
+            } while (i < grid.Ynum);
         }
 
         myGraphics.DrawString( m_text.Xaxis, myFont, myBrush, 

@@ -149,12 +149,12 @@ internal static partial class Module1
     /// </summary>
     static internal string GetStartupFolder()
     {
-        return System.Windows.Forms.Application.StartupPath.ToString();
+        return System.Windows.Forms.Application.StartupPath;
     }
 
     static internal string GetStartupFolder2()
     {
-        return System.Windows.Forms.Application.StartupPath.ToString();
+        return System.Windows.Forms.Application.StartupPath;
     }
 
     static internal string GetUserDataFolder2()
@@ -169,12 +169,12 @@ internal static partial class Module1
 
     static internal string GetStartupFolder3()
     {
-        return System.Windows.Forms.Application.StartupPath.ToString();
+        return System.Windows.Forms.Application.StartupPath;
     }
 
     static internal string GetStartupFolder4()
     {
-        return System.Windows.Forms.Application.StartupPath.ToString();
+        return System.Windows.Forms.Application.StartupPath;
     }
 
     static internal string GetUserDataFolder4()
@@ -189,7 +189,7 @@ internal static partial class Module1
 
     static internal string GetStartupFolder5()
     {
-        return System.Windows.Forms.Application.StartupPath.ToString();
+        return System.Windows.Forms.Application.StartupPath;
     }
 
     static internal string GetUserDataFolder6()
@@ -199,7 +199,7 @@ internal static partial class Module1
 
     static internal string GetStartupFolder6()
     {
-        return System.Windows.Forms.Application.StartupPath.ToString();
+        return System.Windows.Forms.Application.StartupPath;
     }
 
     static internal string GetUserDataFolder7()
@@ -241,7 +241,7 @@ internal static partial class Module1
 
     static internal string GetStartupFolder7()
     {
-        return System.Windows.Forms.Application.StartupPath.ToString();
+        return System.Windows.Forms.Application.StartupPath;
     }
 
     static internal string GetUserDataFolder10()
@@ -739,9 +739,7 @@ internal static partial class Module1
     unsafe static internal void FillResultLabel(TextBox textBoxResultText, TextBox textBoxResultVal,
 Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(UnmanagedType.I1)] bool typeL, structConstruction* pConstruction)
     {
-        bool zcondition;
-        bool r;
-        bool decision, otherwise;
+        bool passes;
 
         // An exception stops the update at the point where it happened, and nothing is rethrown.
         try
@@ -757,8 +755,7 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
                        Convert.ToString((*pConstruction).lnw_2));
                     // A nonzero flag means the limit is met. Only the flag of the selected kind
                     // decides the verdict.
-                    r = (*pConstruction).BoolHarmlessLnw != 0;
-                    zcondition = r;
+                    passes = (*pConstruction).BoolHarmlessLnw != 0;
                     textBoxResultVal.Text = Convert.ToString((*pConstruction).IIm);
                 }
                 else
@@ -768,28 +765,22 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
                         Convert.ToString((*pConstruction).Rw),
                        Convert.ToString((*pConstruction).RwP),
                        Convert.ToString((*pConstruction).RwPHi));
-                    zcondition = (*pConstruction).BoolHarmless != 0;
+                    passes = (*pConstruction).BoolHarmless != 0;
                     textBoxResultVal.Text = Convert.ToString((*pConstruction).IIR);
                 }
-                decision = (zcondition == true);
-                otherwise = !decision;
                 // A failing result turns both the label and the result text red. A passing one
                 // sets both back to black, so colours from an earlier call never carry over.
-                if (otherwise)
+                if (!passes)
                 {
-                    Color z0 = Color.Red;
-                    labelResult.ForeColor = z0;
+                    labelResult.ForeColor = Color.Red;
                     labelResult.Text = "NU CORESPUNDE";
-                    Color z1 = Color.Red;
-                    textBoxResultText.ForeColor = z1;
+                    textBoxResultText.ForeColor = Color.Red;
                 }
                 else
                 {
-                    Color z3 = Color.Black;
-                    labelResult.ForeColor = z3;
+                    labelResult.ForeColor = Color.Black;
                     labelResult.Text = "CORESPUNDE";
-                    Color z4 = Color.Black;
-                    textBoxResultText.ForeColor = z4;
+                    textBoxResultText.ForeColor = Color.Black;
                 }
             }
             else
@@ -1085,9 +1076,7 @@ Label labelResult, [MarshalAs(UnmanagedType.I1)] bool clear, [MarshalAs(Unmanage
                     String s2 = "CompressFiles" +
                     ": Test Failed: Unable to read data from file:\n" + filename;
                     // Not every input was written, so null is returned.
-                    String r0 = result;
-                    String r1 = r0;
-                    return r1;
+                    return result;
                 }
                 inFile.Close();
 

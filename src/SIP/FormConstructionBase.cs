@@ -82,21 +82,18 @@ namespace SIP
 		{
 			if (createConstruction)
 			{
-				structConstruction* intPtr = this.m_pConstruction;
-				if (intPtr != null)
+				if (this.m_pConstruction != null)
 				{
-					Module1.delete((void*)intPtr);
+					Module1.delete(this.m_pConstruction);
 				}
 			}
-			structConstruction* intPtr2 = this.mConstruction;
-			if (intPtr2 != null)
+			if (this.mConstruction != null)
 			{
-				Module1.delete((void*)intPtr2);
+				Module1.delete(this.mConstruction);
 			}
-			IContainer container = this.components;
-			if (container != null)
+			if (this.components != null)
 			{
-				container.Dispose();
+				this.components.Dispose();
 			}
 		}
 
@@ -412,23 +409,23 @@ namespace SIP
 		/// </summary>
 		private void AddNode(string name, string type)
 		{
-			bool booleanVal=false;
+			bool found=false;
 			foreach (TreeNode treeNode in treeView1.Nodes)
 			{
-				if(type.Equals(treeNode.Text.ToString()) == true)
+				if(type.Equals(treeNode.Text) == true)
 				{
 					treeNode.Nodes.Add(name, name);
-					booleanVal=true;
+					found=true;
 					break;
 				}
 			}
-			if(booleanVal==false)
+			if(found==false)
 			{
-				TreeNode treeNode2 = new TreeNode(type);
-				treeView1.Nodes.Add(treeNode2);
-				treeNode2.Nodes.Add(name, name);
-				treeNode2.Toggle();
-				treeNode2.TreeView.SelectedNode = treeNode2.LastNode;
+				TreeNode typeNode = new TreeNode(type);
+				treeView1.Nodes.Add(typeNode);
+				typeNode.Nodes.Add(name, name);
+				typeNode.Toggle();
+				typeNode.TreeView.SelectedNode = typeNode.LastNode;
 			}
 		}
 
@@ -637,7 +634,7 @@ namespace SIP
 						TreeNode[] treeNodeArray = treeView1.Nodes.Find(nodeText, true);
 						for(int i=0; i<treeNodeArray.Length; i++)
 						{
-							TreeNode treeNode = treeNodeArray[i] as TreeNode;
+							TreeNode treeNode = treeNodeArray[i];
 							if(treeNode.Parent.Text.Equals(parentText) == true)
 							{
 								treeView1.SelectedNode = treeNode;

@@ -356,13 +356,13 @@ namespace SIP
                         // Columns by position: 1 name, 3 density, 4 Young's modulus / airflow
                         // resistance, 5 velocity / porosity / thickness factor, 6 damping /
                         // structure factor.
-                        textBoxMaterialName.Text = (string)foundRows[i].ItemArray[1].ToString();
+                        textBoxMaterialName.Text = foundRows[i].ItemArray[1].ToString();
 						textBoxMaterialName.ReadOnly = true;
 
-                        textBoxDensity.Text = (string)foundRows[i].ItemArray[3].ToString();
-                        textBoxYoungs.Text = (string)foundRows[i].ItemArray[4].ToString();
-                        textBoxVelocity.Text = (string)foundRows[i].ItemArray[5].ToString();
-                        textBoxDamping.Text = (string)foundRows[i].ItemArray[6].ToString();
+                        textBoxDensity.Text = foundRows[i].ItemArray[3].ToString();
+                        textBoxYoungs.Text = foundRows[i].ItemArray[4].ToString();
+                        textBoxVelocity.Text = foundRows[i].ItemArray[5].ToString();
+                        textBoxDamping.Text = foundRows[i].ItemArray[6].ToString();
 					}
 					// Filling the boxes above fires TextBoxIsChanged, which can enable Save.
 					// Disabling it afterwards means that merely viewing a material leaves nothing
@@ -693,7 +693,7 @@ namespace SIP
 				{
 					if (textBoxMaterialName.ReadOnly == false)
 					{
-						if (textBoxMaterialName.Text.ToString().Equals(""))
+						if (textBoxMaterialName.Text.Equals(""))
 						{
 							buttonSave.Enabled = false;
 						}
@@ -722,7 +722,7 @@ namespace SIP
 				if ((buttonSave.Enabled == false) && (m_pMaterial == null))
 				{
 					buttonSave.Text = "Aplicare modificari";
-					if (textBoxMaterialName.Text.ToString().Equals(""))
+					if (textBoxMaterialName.Text.Equals(""))
 					{
 						buttonSave.Enabled = false;
 					}

@@ -529,7 +529,7 @@ namespace SIP
 					nodeText = treeView1.SelectedNode.Text;
 					parentText = treeView1.SelectedNode.Parent.Text;
 				}
-				using (BinDbFile binDbFile = new BinDbFile(Module1.GetUserDataFolder() + "\\Database\\Constructions\\" + "ConstructionsROM.bin"))
+				using (BinDbFile binDbFile = new BinDbFile(ConstructionsPath))
 				{
 					structConstruction* current = this.m_pConstruction;
 					if (current != null)
@@ -717,7 +717,7 @@ namespace SIP
 					this.label2.Text = newConstruction.NewName;
 					// The new record is written to the database right away, before any values are
 					// entered.
-					using (BinDbFile binDbFile = new BinDbFile(Module1.GetUserDataFolder() + "\\Database\\Constructions\\" + "ConstructionsROM.bin"))
+					using (BinDbFile binDbFile = new BinDbFile(ConstructionsPath))
 					{
 						binDbFile.WriteField(this.m_pConstruction);
 						ReloadTree();
